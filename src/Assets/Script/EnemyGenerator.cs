@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class EnemyGenerator : MonoBehaviour
+{
+    public float stateTime = 1.0f;
+    public GameObject enemy;
+
+    private System.Random random = new System.Random();
+
+    private float stateCurrent = 0.0f;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        stateCurrent += Time.deltaTime;
+
+        // stateTime(秒)毎にstateCurrentを初期化
+        if (stateCurrent > stateTime)
+        {
+            stateCurrent = 0.0f;
+
+            Vector3? v = null;
+            switch(random.Next(0, 5))
+            {
+                case 1:
+                {
+                    v = new Vector3(0.0f, 0.0f, 10.0f);
+                    break;
+                }
+                case 2:
+                {
+                    v = new Vector3(5.0f, 0.0f, 10.0f);
+                    break;
+                }
+                case 3:
+                {
+                    v = new Vector3(-5.0f, 0.0f, 10.0f);
+                    break;
+                }
+                case 4:
+                {
+                    v = new Vector3(0.0f, 0.0f, 10.0f);
+                    break;
+                }
+                case 0:
+                {
+                    break;
+                }
+            }
+
+            if(v != null)
+            {
+                var vecter = (v ?? new Vector3(0.0f, 0.0f, 0.0f));
+                Quaternion enemyRotation = this.gameObject.transform.rotation;
+                Instantiate(enemy, vecter, enemyRotation);
+            }
+        }
+    }
+}
