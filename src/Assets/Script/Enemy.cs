@@ -9,7 +9,7 @@ public class Enemy : MonoBehaviour
 
     private System.Random random = new System.Random();
 
-    private GameSceneManager gameSceneManagaer;
+    private GameSceneManager gameSceneManager;
     private Rigidbody m_Rigidbody;
 
     private float stateCurrent = 0.0f;
@@ -21,7 +21,7 @@ public class Enemy : MonoBehaviour
     void Start()
     {
         m_Rigidbody = GetComponent<Rigidbody>();
-        gameSceneManagaer = (GameSceneManager)FindObjectOfType(typeof(GameSceneManager));
+        gameSceneManager = (GameSceneManager)FindObjectOfType(typeof(GameSceneManager));
         zSpeed = -enemySpeed;
     }
 
@@ -92,11 +92,11 @@ public class Enemy : MonoBehaviour
         if(collider.CompareTag("PlayerShot"))
         {
             // スコアを更新
-            gameSceneManagaer.AddScore();
+            gameSceneManager.AddScore();
             // explosion
             Quaternion explosionRotation = this.gameObject.transform.rotation;
             Instantiate(explosion, m_Rigidbody.position, explosionRotation);
-            gameSceneManagaer.PlayExplosion();
+            gameSceneManager.PlayExplosion();
             Destroy(this.gameObject);
         }
     }

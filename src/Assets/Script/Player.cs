@@ -13,7 +13,7 @@ public class Player : MonoBehaviour
     public float inbincibleTime = 1.0f;
     private float currentTime = 0.0f;
 
-    private GameSceneManager gameSceneManagaer;
+    private GameSceneManager gameSceneManager;
 
     private Rigidbody m_Rigidbody;
 
@@ -25,7 +25,7 @@ public class Player : MonoBehaviour
     void Start()
     {
         m_Rigidbody = GetComponent<Rigidbody>();
-        gameSceneManagaer = (GameSceneManager)FindObjectOfType(typeof(GameSceneManager));
+        gameSceneManager = (GameSceneManager)FindObjectOfType(typeof(GameSceneManager));
         material = this.GetComponent<Renderer>().material;
         color = material.color;
         material.color = new Color(0.5f, 0.5f, 1.0f, 1);
@@ -98,7 +98,7 @@ public class Player : MonoBehaviour
         if(collider.CompareTag("EnemyShot") && !isInbincible)
         {
             // ライフを更新
-            gameSceneManagaer.SubLife();
+            gameSceneManager.SubLife();
             // explosion
             Quaternion explosionRotation = this.gameObject.transform.rotation;
             Instantiate(explosion, m_Rigidbody.position, explosionRotation);
