@@ -9,7 +9,7 @@ public class Player : MonoBehaviour
     public GameObject explosion;
     public GameObject initPlayerObject;
 
-    private bool isInbincible = true;
+    private bool isInvincible = true;
     public float inbincibleTime = 1.0f;
     private float currentTime = 0.0f;
 
@@ -50,13 +50,13 @@ public class Player : MonoBehaviour
         }
 
         // 被弾後の無敵
-        if(isInbincible)
+        if(isInvincible)
         {
             currentTime += Time.deltaTime;
             if(currentTime > inbincibleTime)
             {
                 material.color = color;
-                isInbincible = false;
+                isInvincible = false;
             }
         }
     }
@@ -95,7 +95,7 @@ public class Player : MonoBehaviour
 
     void OnTriggerEnter(Collider collider)
     {
-        if(collider.CompareTag("EnemyShot") && !isInbincible)
+        if(collider.CompareTag("EnemyShot") && !isInvincible)
         {
             // ライフを更新
             gameSceneManager.SubLife();
