@@ -55,9 +55,8 @@ public class EnemyGenerator : MonoBehaviour
 
             if(v != null)
             {
-                var vecter = (v ?? new Vector3(0.0f, 0.0f, 0.0f));
                 Quaternion enemyRotation = this.gameObject.transform.rotation;
-                Instantiate(enemy, vecter, enemyRotation);
+                Instantiate(enemy, v.Value, enemyRotation);
             }
         }
     }
