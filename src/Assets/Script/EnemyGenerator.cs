@@ -24,27 +24,27 @@ public class EnemyGenerator : MonoBehaviour
         {
             stateCurrent = 0.0f;
 
-            Vector3? v = null;
+            Vector3? position = null;
             switch(random.Next(0, 5))
             {
                 case 1:
                 {
-                    v = new Vector3(0.0f, 0.0f, 10.0f);
+                    position = new Vector3(0.0f, 0.0f, 10.0f);
                     break;
                 }
                 case 2:
                 {
-                    v = new Vector3(5.0f, 0.0f, 10.0f);
+                    position = new Vector3(5.0f, 0.0f, 10.0f);
                     break;
                 }
                 case 3:
                 {
-                    v = new Vector3(-5.0f, 0.0f, 10.0f);
+                    position = new Vector3(-5.0f, 0.0f, 10.0f);
                     break;
                 }
                 case 4:
                 {
-                    v = new Vector3(0.0f, 0.0f, 10.0f);
+                    position = new Vector3(0.0f, 0.0f, 10.0f);
                     break;
                 }
                 case 0:
@@ -53,10 +53,10 @@ public class EnemyGenerator : MonoBehaviour
                 }
             }
 
-            if(v != null)
+            if(position != null)
             {
                 Quaternion enemyRotation = this.gameObject.transform.rotation;
-                Instantiate(enemy, v.Value, enemyRotation);
+                Instantiate(enemy, position.Value, enemyRotation);
             }
         }
     }
