@@ -37,8 +37,8 @@ public class InitPlayer : MonoBehaviour
             currentTime += Time.deltaTime;
             if(currentTime > stateTime)
             {
-                Quaternion shotRotation = this.gameObject.transform.rotation;
-                Instantiate(playerObject, m_Rigidbody.position, shotRotation);
+                Quaternion playerRotation = this.gameObject.transform.rotation;
+                Instantiate(playerObject, m_Rigidbody.position, playerRotation);
                 Destroy(this.gameObject);
             }
         }
